@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class RestoreBTNios : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+
+	void OnPress(bool d) {
+		
+		if(d) {
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class RewardedAdsMY : MonoBehaviour
+{
+
+    void Start()
+    {
+    }
+
+    void HandleOnRewardedVideoLoaded()
+    {
+    }
+
+    void HandleOnRewardedVideoAdOpen()
+    {
+    }
+
+    void HandleOnRewardedVideoAdClosed()
+    {
+    }
+}
