@@ -92,9 +92,8 @@ public class LoadLevelAssync : MonoBehaviour
 			{
 
 			// Blocks play when none of the listed car keys is set. Unset keys read as 0, so on a
-			// first run the prompt always shows. The third key is spelled "ca32buyed", so only a
-			// value stored under that exact name counts.
-			if(PlayerPrefs.GetInt("car1buyed")==0 && PlayerPrefs.GetInt("car2buyed")==0 && PlayerPrefs.GetInt("ca32buyed")==0 && PlayerPrefs.GetInt("car4buyed")==0 && PlayerPrefs.GetInt("car5buyed")==0)
+			// first run the prompt always shows.
+			if(PlayerPrefs.GetInt("car1buyed")==0 && PlayerPrefs.GetInt("car2buyed")==0 && PlayerPrefs.GetInt("car3buyed")==0 && PlayerPrefs.GetInt("car4buyed")==0 && PlayerPrefs.GetInt("car5buyed")==0)
 			{
 			// The prompt prefab is loaded by name from a Resources folder. If the name does not
 			// match, Resources.Load returns null and Instantiate throws.
