@@ -44,9 +44,8 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>A car as its prefab holds it: body, collider, controller with four wheels and the sinking script.</summary>
-	protected static GameObject Car(string name, string tag = "Untagged", Vector3 position = default)
+	protected static GameObject MakeCar(GameObject car)
 	{
-		var car = Obj(name, null, tag, position);
 		car.AddComponent<Rigidbody>().mass = 1500;
 		car.AddComponent<BoxCollider>().size = new Vector3(2, 1, 4);
 		var controller = car.AddComponent<RCC_CarControllerV3>();
@@ -64,7 +63,40 @@ public abstract class GameTest : IDisposable
 		return car;
 	}
 
+	protected static GameObject Car(string name, string tag = "Untagged", Vector3 position = default) => MakeCar(Obj(name, null, tag, position));
+
+	protected static GameObject CarPrefab(string name) => EngineHost.Prefab(name, car => MakeCar(car));
+
+	protected GameManager gm;
+	protected RCC_Camera cam;
+
+	/// <summary>A level as its scene holds it: spawn point, GameManager, player camera and the garage's temporary camera.</summary>
+	protected void LevelScene(string name, System.Action extra = null)
+	{
+		EngineHost.RegisterScene("menu");
+		EngineHost.RegisterScene(name, () =>
+		{
+			Obj("SpawnPoint", null, "SpawnPoint", new Vector3(0, 0, -5));
+			gm = Obj("GameManager", null, "GameManager").AddComponent<GameManager>();
+			gm.seconds = 60; gm.MoneyForLevel = 1000; gm.RPForLevel = 10;
+			cam = Obj("PlayerCamera", null, "PlayerCamera").AddComponent<RCC_Camera>();
+			Obj("TempCamera", null, "TempCamera");
+			extra?.Invoke();
+		});
+		EngineHost.LoadScene(name);
+	}
+
 	protected static GameObject Spawned(string prefab) => GameObject.Find(prefab + "(Clone)");
 
 	protected static void Tap(GameObject g) => Assert.True(EngineHost.Tap(g), g.name + " is not tappable");
+}
+
+public static class Fields
+{
+	/// <summary>Sets numbered fields such as panelLevels1 to panelLevels17, as a scene's inspector holds them.</summary>
+	public static void SetNumbered(object target, string prefix, object[] values, int first = 1)
+	{
+		for (int i = 0; i < values.Length; i++)
+			target.GetType().GetField(prefix + (i + first)).SetValue(target, values[i]);
+	}
 }
