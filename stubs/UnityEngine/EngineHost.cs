@@ -59,8 +59,14 @@ namespace UnityEngine
 			Resetting?.Invoke();
 		}
 
-		/// <summary>Registers a scene; its build index is the order of registration. The builder makes its objects.</summary>
-		public static void RegisterScene(string name, Action build = null) => scenes.Add(new SceneRef { name = name, build = build });
+		/// <summary>Registers a scene; its build index is the order of first registration. The builder makes its
+		/// objects; registering the name again replaces the builder.</summary>
+		public static void RegisterScene(string name, Action build = null)
+		{
+			var entry = Scene(name);
+			if (entry == null) scenes.Add(new SceneRef { name = name, build = build });
+			else entry.build = build;
+		}
 
 		/// <summary>Loads a registered scene at once, as the player does at start-up.</summary>
 		public static void LoadScene(string name) => DoLoad(Scene(name) ?? throw new ArgumentException("no scene " + name));
@@ -323,6 +329,7 @@ namespace UnityEngine
 		// ---- coroutines and invokes ----
 		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator e, string name)
 		{
+			if (!owner.gameObject.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!"); return null; }
 			var r = new Routine { owner = owner, name = name };
 			r.stack.Push(e);
 			routines.Add(r);
@@ -382,7 +389,7 @@ namespace UnityEngine
 			op = null;
 			var entry = name != null ? Scene(name) : index >= 0 && index < scenes.Count ? scenes[index] : null;
 			if (entry == null) { Debug.LogError("Scene '" + (name ?? index.ToString()) + "' couldn't be loaded because it has not been added to the build settings"); return false; }
-			if (async) pendingAsync = op = new AsyncOperation { scene = entry };
+			if (async) { op = new AsyncOperation { scene = entry }; if (pendingAsync == null) pendingAsync = op; }
 			else pendingLoad = entry;
 			return true;
 		}
