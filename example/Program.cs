@@ -1,5 +1,4 @@
-// The host's part of the game: builds the scenes and prefabs in code as the game's scenes hold its scripts, starts at
-// "loadscene" and plays through with NGUI-style taps and a car that it drives, printing what the player sees.
+// The host's part of the game: builds its scenes in code, starts at "loadscene" and plays a level through, printing what the player sees.
 using System;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;

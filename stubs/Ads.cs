@@ -1,5 +1,4 @@
-// Stand-in for the ad plugins (Ultimate Mobile's UM_AdManager and GoogleMobileAd): nothing is shown; loads and
-// shows are counted, and a rewarded video is ready only when the host says so.
+// Stand-in for the ad plugins (UM_AdManager, GoogleMobileAd): nothing is shown, loads and shows are counted.
 using UnityEngine;
 
 public static class UM_AdManager

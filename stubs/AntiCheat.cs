@@ -1,5 +1,4 @@
-// Stand-in for Anti-Cheat Toolkit's ObscuredPrefs: ints kept in PlayerPrefs under a hidden key, in a form that
-// PlayerPrefs.GetInt of the same key does not read.
+// Stand-in for Anti-Cheat Toolkit's ObscuredPrefs: ints kept in PlayerPrefs under a hidden key and in a hidden form.
 using System;
 using System.Text;
 using UnityEngine;

@@ -1,5 +1,4 @@
-// Stand-in for the Android in-app billing plugin: a store that connects and lists the added products but answers
-// unpaid, so a purchase fails and nothing is owned, unless a test's own call makes it pay or grants a product.
+// Stand-in for the Android in-app billing plugin: a store that answers unpaid unless a test's own call makes it pay.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
-// Stand-in for NGUI: the widgets, button colours, slider, panel and tweens that the scripts use. Taps come from
-// EngineHost.Tap (OnPress true, then false).
+// Stand-in for NGUI: the widgets, button colours, slider, panel and tweens that the scripts use.
 using UnityEngine;
 
 namespace AnimationOrTween { public enum Direction { Reverse = -1, Toggle = 0, Forward = 1 } }

@@ -1,5 +1,4 @@
-// Stand-in for Photon PUN and its server, in one process with no network: rooms, players, the lobby and
-// networked instantiation. PhotonServer is the host's side: a full server, remote players, rooms and cars.
+// Stand-in for Photon PUN and its server, in one process with no network; PhotonServer is the host's side.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,5 +1,4 @@
-// Stand-in for Realistic Car Controller, as far as the scripts call it: the car controller and its wheels, the
-// camera, ground materials, settings, mobile buttons, AI and dashboard. It does not drive: the host moves the body.
+// Stand-in for Realistic Car Controller as far as the scripts call it; it does not drive, the host moves the body.
 using System.Collections.Generic;
 using UnityEngine;
 

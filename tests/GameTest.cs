@@ -86,6 +86,20 @@ public abstract class GameTest : IDisposable
 		EngineHost.LoadScene(name);
 	}
 
+	/// <summary>The car-pick buttons "1" to "n" of a garage UI three levels up, each with its background sprite.</summary>
+	protected static T[] CarButtons<T>(int count) where T : Component
+	{
+		var grid = Obj("grid", Obj("panel", Obj("UIRootGarage")));
+		var buttons = new T[count];
+		for (int i = 0; i < count; i++)
+		{
+			buttons[i] = Button<T>((i + 1).ToString(), grid);
+			buttons[i].gameObject.AddComponent<UIButton>();
+			typeof(T).GetField("backGR").SetValue(buttons[i], buttons[i].gameObject.AddComponent<UISprite>());
+		}
+		return buttons;
+	}
+
 	protected static GameObject Spawned(string prefab) => GameObject.Find(prefab + "(Clone)");
 
 	protected static void Tap(GameObject g) => Assert.True(EngineHost.Tap(g), g.name + " is not tappable");

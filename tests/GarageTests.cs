@@ -140,11 +140,10 @@ public class GarageTests : GameTest
 		PlayerPrefs.SetInt("car1buyed", 1);
 		PlayerPrefs.SetInt("CarEngine1", 2000);
 		Garage();
+		void Upgrade(int part) { Tap(upgrades[part]); Tap(GameObject.Find("ButtonYESupgrade")); EngineHost.Advance(1.1f); }
 		for (int stage = 1; stage <= 3; stage++)
 		{
-			Tap(upgrades[0]);
-			Tap(GameObject.Find("ButtonYESupgrade"));
-			EngineHost.Advance(1.1f);
+			Upgrade(0);
 			Assert.Equal(1000, PlayerPrefs.GetInt("CarEngine1Upgrade" + stage));
 		}
 		Assert.Equal(4000, ObscuredPrefs.GetInt("PlayerMoney"));
@@ -154,16 +153,12 @@ public class GarageTests : GameTest
 		EngineHost.Advance(2f);
 		Assert.Equal(0.5f, engineBar.value);
 
-		Tap(upgrades[1]);
-		Tap(GameObject.Find("ButtonYESupgrade"));
+		Upgrade(1);
 		Assert.Equal(0.1f, PlayerPrefs.GetFloat("CarGearbox1Upgrade1"));
 		Assert.Equal(0, PlayerPrefs.GetInt("CarGearbox1Upgrade1"));
 		Assert.Equal(3000, ObscuredPrefs.GetInt("PlayerMoney"));
-		EngineHost.Advance(1.1f);
-		Tap(upgrades[1]);
-		Tap(GameObject.Find("ButtonYESupgrade"));
+		Upgrade(1);
 		Assert.Equal(0.1f, PlayerPrefs.GetFloat("CarGearbox1Upgrade2"));
-		EngineHost.Advance(1.1f);
 		Tap(upgrades[1]);
 		Assert.NotNull(Spawned("UIRootNOMONEY"));
 	}

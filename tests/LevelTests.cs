@@ -27,17 +27,11 @@ public class LevelTests : GameTest
 		CarPrefab("PlayerCar1");
 		PlayerPrefs.SetInt("car1buyed", 1);
 		PlayerPrefs.SetInt("car3buyed", 1);
-		var buttons = new startGaragePress[3];
+		startGaragePress[] buttons = null;
 		LevelScene("level1", () =>
 		{
 			gm.car3 = false;
-			var grid = Obj("grid", Obj("panel", Obj("UIRootGarage")));
-			for (int i = 0; i < 3; i++)
-			{
-				buttons[i] = Button<startGaragePress>((i + 1).ToString(), grid);
-				buttons[i].backGR = buttons[i].gameObject.AddComponent<UISprite>();
-				buttons[i].gameObject.AddComponent<UIButton>();
-			}
+			buttons = CarButtons<startGaragePress>(3);
 		});
 		EngineHost.Frame();
 		Assert.Equal(new Color(0, 1, 0, 0.3f), buttons[0].backGR.color);
@@ -59,7 +53,7 @@ public class LevelTests : GameTest
 		Assert.Null(GameObject.Find("SpawnPoint"));
 		Assert.Null(GameObject.Find("UIRootGarage"));
 
-		LevelScene("level1", () => Button<startGaragePress>("1", Obj("grid", Obj("panel", Obj("UIRootGarage")))).backGR = Obj("bg").AddComponent<UISprite>());
+		LevelScene("level1", () => CarButtons<startGaragePress>(1));
 		Input.KeyDown(KeyCode.Escape);
 		EngineHost.Frame();
 		Assert.Equal("menu", Application.loadedLevelName);
@@ -235,6 +229,35 @@ public class LevelTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("OpeneDlevel2"));
 		Assert.NotNull(Spawned("UIRootEndLevel"));
 		Assert.False(car);
+	}
+
+	[Fact]
+	public void WithFourCheckpointsTheHintStaysHiddenWhileEveryOneHasTheSameCount()
+	{
+		var checks = new checkCollider[4];
+		LevelScene("level1", () =>
+		{
+			for (int i = 0; i < 4; i++)
+			{
+				checks[i] = Trigger(Obj("check" + i, null, "checkCheckpoint", new Vector3(50 + 10 * i, 0, 0)), Vector3.one).gameObject.AddComponent<checkCollider>();
+				checks[i].kolvoToCkeck = 2;
+				checks[i].kolch = 1;
+			}
+			Trigger(Obj("FinishCollider", null, null, new Vector3(20, 0, 0)), Vector3.one).gameObject.AddComponent<FinishEnter>();
+		});
+		var car = Car("PlayerCar1(Clone)", "Player");
+		EngineHost.Frame();
+		car.transform.position = new Vector3(20, 0, 0);
+		EngineHost.Frame();
+		Assert.Null(Spawned("UIRootNeedCheckpoint"));
+
+		car.transform.position = Vector3.zero;
+		checks[1].kolch = 0;
+		EngineHost.Frame();
+		car.transform.position = new Vector3(20, 0, 0);
+		EngineHost.Frame();
+		Assert.NotNull(Spawned("UIRootNeedCheckpoint"));
+		Assert.Equal(0, PlayerPrefs.GetInt("OpeneDlevel2"));
 	}
 
 	[Fact]

@@ -58,16 +58,8 @@ public class OnlineTests : GameTest
 	{
 		PlayerPrefs.SetInt("car1buyed", 1);
 		PlayerPrefs.SetInt("car2buyed", 1);
-		startGaragePressOnline Pick(string number)
-		{
-			var grid = GameObject.Find("grid") ?? Obj("grid", Obj("panel", Obj("UIRootGarage")));
-			var b = Button<startGaragePressOnline>(number, grid);
-			b.backGR = b.gameObject.AddComponent<UISprite>();
-			b.gameObject.AddComponent<UIButton>();
-			return b;
-		}
 		startGaragePressOnline one = null, two = null;
-		Duel(() => { online.car2 = false; one = Pick("1"); two = Pick("2"); });
+		Duel(() => { online.car2 = false; var b = CarButtons<startGaragePressOnline>(2); one = b[0]; two = b[1]; });
 		Assert.Equal(new Color(0, 1, 0, 0.3f), one.backGR.color);
 		Assert.Equal(new Color(0, 0, 0, 0.5f), two.backGR.color);
 		Tap(two.gameObject);
@@ -85,7 +77,7 @@ public class OnlineTests : GameTest
 		Assert.NotNull(Spawned("RCCNGUIwaitingOpponent"));
 		Assert.Null(GameObject.Find("UIRootGarage"));
 
-		Duel(() => one = Pick("1"));
+		Duel(() => one = CarButtons<startGaragePressOnline>(1)[0]);
 		var remote = PhotonServer.SpawnRemote("PlayerCar2online", new Vector3(3, 0, 0), Quaternion.identity, PhotonServer.RemoteJoins());
 		remote.GetComponent<RCC_CarControllerV3>().canControl = false;
 		var freeRoam = Car("freeRoam");
@@ -97,7 +89,7 @@ public class OnlineTests : GameTest
 		Assert.NotNull(Spawned("RCCNGUIonline"));
 
 		PhotonNetwork.ConnectUsingSettings("v");
-		Duel(() => Pick("1"));
+		Duel(() => CarButtons<startGaragePressOnline>(1));
 		Input.KeyDown(KeyCode.Escape);
 		EngineHost.Frame();
 		Assert.Equal(ConnectionState.Disconnected, PhotonNetwork.connectionState);

@@ -59,17 +59,11 @@ public class RaceTests : GameTest
 	startGaragePressRace[] Garage(System.Action<RaceManager> mode)
 	{
 		for (int i = 1; i <= 10; i++) CarPrefab("PlayerCar" + i);
-		var buttons = new startGaragePressRace[3];
+		startGaragePressRace[] buttons = null;
 		RaceScene("level5", () =>
 		{
 			mode(race);
-			var grid = Obj("grid", Obj("panel", Obj("UIRootGarage")));
-			for (int i = 0; i < 3; i++)
-			{
-				buttons[i] = Button<startGaragePressRace>((i + 1).ToString(), grid);
-				buttons[i].backGR = buttons[i].gameObject.AddComponent<UISprite>();
-				buttons[i].gameObject.AddComponent<UIButton>();
-			}
+			buttons = CarButtons<startGaragePressRace>(3);
 		});
 		return buttons;
 	}

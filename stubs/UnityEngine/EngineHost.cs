@@ -1,5 +1,4 @@
-// Stand-in for the Unity player itself: the player loop, scenes, resources, coroutines, invokes, messages and the
-// physics step that the game's scripts rely on, driven by the host (a test or the example) through EngineHost.
+// Stand-in for the Unity player: player loop, scenes, resources, coroutines, messages and physics step, driven by the host.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
-// Stand-in for Unity's rendering, audio and camera parts: Material, Renderer, LineRenderer, ParticleSystem,
-// Camera, AudioSource and UnityEngine.UI.Image. Nothing is drawn or heard; the state is kept.
+// Stand-in for Unity's materials, renderers, particles, camera, audio and UI.Image: nothing drawn or heard, state kept.
 using System.Collections.Generic;
 using System.Linq;
 

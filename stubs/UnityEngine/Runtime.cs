@@ -1,5 +1,4 @@
-// Stand-in for Unity's runtime services: Time, Input, Debug, Screen, Handheld, Application, SceneManager,
-// AsyncOperation, Resources, PlayerPrefs and the coroutine yield types.
+// Stand-in for Unity's Time, Input, Debug, Screen, Handheld, Application, SceneManager, Resources and PlayerPrefs.
 using System;
 using System.Collections.Generic;
 
