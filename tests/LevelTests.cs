@@ -195,6 +195,21 @@ public class LevelTests : GameTest
 		Assert.False(car);
 	}
 
+	[Theory]
+	[InlineData(10f, 1f)]
+	[InlineData(7f, 0.7f)]
+	[InlineData(4f, 0.3f)]
+	[InlineData(2f, 0.1f)]
+	public void TheFinishBrakesHarderTheFasterTheCarComesIn(float metresPerSecond, float brake)
+	{
+		var car = FinishScene(false);
+		car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, metresPerSecond);
+		EngineHost.Frame();
+		GameObject.Find("FinishCollider").GetComponent<FinishEnter>().Hack();
+		EngineHost.Advance(0.6f);
+		Assert.Equal(brake, car.GetComponent<RCC_CarControllerV3>().brakeInput);
+	}
+
 	[Fact]
 	public void TheFinishRefusesMissingCheckpointsLostCargoAndTimeOverAndHackForcesIt()
 	{

@@ -368,15 +368,15 @@ namespace UnityEngine
 
 		internal static void StopRoutines(MonoBehaviour owner, string name)
 		{
-			foreach (var r in routines) if (r.owner == owner && (name == null || r.name == name)) r.done = true;
+			foreach (var r in routines) if (r.owner == owner && r.name == name) r.done = true;
 		}
 
 		internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float rate) =>
 			invokes.Add(new Invocation { owner = owner, method = method, at = time + delay, rate = rate });
 
-		internal static void CancelInvokes(MonoBehaviour owner, string method)
+		internal static void CancelInvokes(MonoBehaviour owner)
 		{
-			foreach (var i in invokes.Where(i => i.owner == owner && (method == null || i.method == method)).ToList()) { i.removed = true; invokes.Remove(i); }
+			foreach (var i in invokes.Where(i => i.owner == owner).ToList()) { i.removed = true; invokes.Remove(i); }
 		}
 
 		// ---- scenes and resources ----

@@ -129,7 +129,6 @@ namespace UnityEngine
 				if (awoken && !destroyed && go.activeInHierarchy) EngineHost.Call(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled => isEnabled && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -142,11 +141,9 @@ namespace UnityEngine
 			return routine == null ? null : EngineHost.StartRoutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) => EngineHost.StopRoutines(this, methodName);
-		public void StopAllCoroutines() => EngineHost.StopRoutines(this, null);
 		public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time, -1);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineHost.AddInvoke(this, methodName, time, repeatRate);
-		public void CancelInvoke() => EngineHost.CancelInvokes(this, null);
-		public void CancelInvoke(string methodName) => EngineHost.CancelInvokes(this, methodName);
+		public void CancelInvoke() => EngineHost.CancelInvokes(this);
 	}
 
 	public class Transform : Component, IEnumerable
@@ -185,7 +182,6 @@ namespace UnityEngine
 			set => localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
 		}
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 up => rotation * Vector3.up;
 		public Vector3 right => rotation * Vector3.right;

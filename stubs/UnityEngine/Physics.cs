@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Acceleration }
 
 	public class Collider : Component
 	{
@@ -51,18 +51,12 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true;
+		public float mass = 1f, drag;
+		public bool isKinematic;
 		[NonSerialized] Vector3 pendingChange;
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			switch (mode)
-			{
-				case ForceMode.Force: pendingChange += force / mass * Time.fixedDeltaTime; break;
-				case ForceMode.Acceleration: pendingChange += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: pendingChange += force / mass; break;
-				default: pendingChange += force; break;
-			}
+			pendingChange += (mode == ForceMode.Acceleration ? force : force / mass) * Time.fixedDeltaTime;
 		}
 		internal void Step(float dt)
 		{

@@ -51,7 +51,6 @@ namespace UnityEngine
 		public float volume = 1f, pitch = 1f;
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
 	}
 
 	public class Camera : Behaviour

@@ -10,10 +10,9 @@ namespace UnityEngine
 		public static float deltaTime => EngineHost.deltaTime;
 		public static float fixedDeltaTime => EngineHost.FrameTime;
 		public static float timeScale { get => EngineHost.timeScale; set => EngineHost.timeScale = value; }
-		public static int frameCount => EngineHost.frameCount;
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, W, A, S, D, UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum KeyCode { None, Escape, W }
 
 	/// <summary>Fed by the host: KeyDown / KeyUp / MouseUp count for the next frame.</summary>
 	public static class Input
