@@ -52,13 +52,12 @@ public class LoadLevelAssyncLoose : MonoBehaviour
 		   if(this.soundBman)
 		   soundBman.GetComponent<AudioSource>().Play();
 
-		   // On level70 an interstitial ad is shown instead of opening the load panel. The level
-		   // still loads below.
+		   // On level70 an interstitial ad is shown as well; the load panel opens on every level
+		   // so that the level below can load.
 		   if(Application.loadedLevelName.Equals("level70"))
 		   {
 		   UM_AdManager.ShowInterstitialAd();
 		   }
-		   else
 		   loadPanel.SetActive(true);
 
            // Same next-level table as in LoadLevelAssync: levelN becomes level(N+1) up to

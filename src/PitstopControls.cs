@@ -110,8 +110,8 @@ public class PitstopControls : MonoBehaviour {
 					Blue2.SetActive (false);
 					Blue1.SetActive (true);
 					// Trees already in the scene are toggled directly, because NatureEnable reads
-					// TREE only when enabled.
-					NatureEnable[] NN = FindObjectsOfType(typeof(NatureEnable)) as NatureEnable[];
+					// TREE only when enabled. Hidden trees are found too.
+					NatureEnable[] NN = Resources.FindObjectsOfTypeAll(typeof(NatureEnable)) as NatureEnable[];
 					foreach (NatureEnable nat in NN) {
 						nat.gameObject.SetActive(true);
 					}
@@ -120,8 +120,7 @@ public class PitstopControls : MonoBehaviour {
 					PlayerPrefs.SetInt ("TREE", 1);
 					Blue1.SetActive (false);
 					Blue2.SetActive (true);
-					// FindObjectsOfType skips inactive objects, so trees hidden earlier are not
-					// found here.
+					// FindObjectsOfType skips inactive objects, which are hidden already.
 					NatureEnable[] NN = FindObjectsOfType(typeof(NatureEnable)) as NatureEnable[];
 					foreach (NatureEnable nat in NN) {
 						nat.gameObject.SetActive(false);

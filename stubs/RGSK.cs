@@ -1,5 +1,4 @@
 // Stand-in for RGSK's RaceManager, as far as the race scripts call it: its settings, SpawnRacers and StartRace.
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace RGSK
@@ -13,10 +12,10 @@ namespace RGSK
 		public GameObject playerCar;
 		public GameObject[] opponentCars = new GameObject[2];
 		public Transform[] spawnpoints;
-		[System.NonSerialized] readonly List<RCC_CarControllerV3> racers = new List<RCC_CarControllerV3>();
+		[System.NonSerialized] bool started;
 
 		/// <summary>The player at the first point tagged Player, each opponent at a further point tagged Opponent1,
-		/// Opponent2, ...; nobody has control until StartRace.</summary>
+		/// Opponent2, ...; nobody has control until StartRace, and a car placed after it has control at once.</summary>
 		public void SpawnRacers()
 		{
 			Place(playerCar, 0, "Player");
@@ -28,14 +27,15 @@ namespace RGSK
 		{
 			var car = (GameObject)Instantiate(prefab, spawnpoints[point].position, spawnpoints[point].rotation);
 			car.tag = tag;
-			var controller = car.GetComponent<RCC_CarControllerV3>();
-			controller.canControl = false;
-			racers.Add(controller);
+			car.GetComponent<RCC_CarControllerV3>().canControl = started;
 		}
 
+		/// <summary>Gives control to every car of the race in the scene: the one tagged Player and each tagged Opponent.</summary>
 		public void StartRace()
 		{
-			foreach (var racer in racers) if (racer) racer.canControl = true;
+			started = true;
+			foreach (var car in FindObjectsOfType<RCC_CarControllerV3>())
+				if (car.tag == "Player" || car.tag.StartsWith("Opponent")) car.canControl = true;
 		}
 	}
 }

@@ -152,8 +152,8 @@ public class MenuTests : GameTest
 
 		PlayerPrefs.SetInt("level70", 1);
 		Tap(Results("level70", "ButtonNext").gameObject);
-		Assert.False(loadPanel.activeSelf);
 		Assert.Equal(1, UM_AdManager.InterstitialShows);
+		Assert.Equal("level71", After());
 	}
 
 	[Fact]

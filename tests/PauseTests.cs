@@ -176,9 +176,11 @@ public class PauseTests : GameTest
 		Tap(toggles["TREEYES"].gameObject);
 		Assert.Equal(0, PlayerPrefs.GetInt("TREE"));
 		Assert.True(toggles["TREEYES"].Blue1.activeSelf);
-		tree.SetActive(true);
+		Assert.True(tree.activeSelf);
 		Tap(toggles["TREENO"].gameObject);
 		Assert.False(tree.activeSelf);
+		Tap(toggles["TREEYES"].gameObject);
+		Assert.True(tree.activeSelf);
 		Tap(toggles["RAINNO"].gameObject);
 		EngineHost.Frame();
 		Assert.Null(GameObject.Find("rain"));

@@ -111,33 +111,47 @@ public class RaceTests : GameTest
 		Assert.Equal("menu", Application.loadedLevelName);
 	}
 
+	/// <summary>The start lights, whose green sends StartRace to the object tagged GameManagerRace.</summary>
+	static UISprite Lights()
+	{
+		var lights = Obj("lights");
+		var lamp = Obj("lamp", lights).AddComponent<EVP.lev19svetofor>();
+		lamp.gameObject.AddComponent<AudioSource>();
+		lamp.svetofor = Obj("svetofor", lights);
+		return lamp.svetofor.AddComponent<UISprite>();
+	}
+
 	[Fact]
 	public void RaceLightsStartTheRaceAtGreen()
 	{
 		UISprite light = null;
-		GameObject lights = null;
-		CarPrefab("PlayerCar1");
+		var player = EngineHost.Prefab("PlayerCar1", c => MakeCar(c).tag = "Player");
+		var rival = EngineHost.Prefab("PlayerCar7", c => MakeCar(c).AddComponent<RCC_AICarController>());
 		RaceScene("level5", () =>
 		{
-			race.playerCar = Resources.Load("PlayerCar1") as GameObject;
-			race.opponentCars = new[] { race.playerCar };
-			lights = Obj("lights");
-			var l = Obj("lamp", lights).AddComponent<EVP.lev19svetofor>();
-			l.gameObject.AddComponent<AudioSource>();
-			l.svetofor = Obj("svetofor", lights);
-			light = l.svetofor.AddComponent<UISprite>();
+			var manager = Obj("GameManagerRace").AddComponent<GameManagerRace>();
+			manager.PlayerCar = player; manager.OpponentCars = new[] { rival };
+			manager.SpawnPoints = new[] { Obj("sp0"), Obj("sp1", null, null, new Vector3(5, 0, 0)) };
+			light = Lights();
 		});
-		race.SpawnRacers();
+		var lights = light.transform.parent.gameObject;
 		Assert.Equal(0f, light.fillAmount);
 		EngineHost.Advance(1.5f);
 		Assert.Equal(0.3f, light.fillAmount);
 		while (light.fillAmount < 1f) EngineHost.Frame();
 		Assert.True(cam.fastCam);
-		Assert.All(Object.FindObjectsOfType<RCC_CarControllerV3>(), c => Assert.True(c.canControl));
+		Assert.Equal(new[] { true, true }, System.Array.ConvertAll(Object.FindObjectsOfType<RCC_CarControllerV3>(), c => c.canControl));
 		EngineHost.Advance(2.9f);
 		Assert.True(lights.activeSelf);
 		EngineHost.Advance(0.2f);
 		Assert.False(lights.activeSelf);
+
+		PlayerPrefs.SetInt("car1buyed", 1);
+		var buttons = Garage(r => light = Lights());
+		while (light.fillAmount < 1f) EngineHost.Frame();
+		Tap(buttons[0].gameObject);
+		EngineHost.Frame();
+		Assert.True(Spawned("PlayerCar1").GetComponent<RCC_CarControllerV3>().canControl);
 	}
 
 	void Finish(string scene, bool drag, bool playerFirst)

@@ -161,9 +161,9 @@ namespace UnityEngine
 		internal static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(g.transform.children.SelectMany(c => Tree(c.gameObject)));
 		static IEnumerable<Behaviour> Behaviours() => Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>())
 			.Where(b => !b.destroyed && b.awoken && b.enabled).ToList();
-		internal static IEnumerable<Object> FindAll(Type type) => type == typeof(GameObject)
-			? Objects().Where(g => g.activeInHierarchy)
-			: Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(c => !c.destroyed && type.IsInstanceOfType(c));
+		internal static IEnumerable<Object> FindAll(Type type, bool inactiveToo = false) => type == typeof(GameObject)
+			? Objects().Where(g => inactiveToo || g.activeInHierarchy)
+			: Objects().Where(g => inactiveToo || g.activeInHierarchy).SelectMany(g => g.components).Where(c => !c.destroyed && type.IsInstanceOfType(c));
 
 		internal static void Created(GameObject g) => objects.Add(g);
 		static void MarkAsset(GameObject root) { foreach (var g in Tree(root)) { g.isAsset = true; objects.Remove(g); } }

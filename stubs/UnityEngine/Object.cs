@@ -35,9 +35,10 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static Object FindObjectOfType(Type type) => EngineHost.FindAll(type).FirstOrDefault();
-		public static Object[] FindObjectsOfType(Type type)
+		public static Object[] FindObjectsOfType(Type type) => FindObjectsOfType(type, false);
+		internal static Object[] FindObjectsOfType(Type type, bool inactiveToo)
 		{
-			var found = EngineHost.FindAll(type).ToList();
+			var found = EngineHost.FindAll(type, inactiveToo).ToList();
 			var array = Array.CreateInstance(type, found.Count);
 			for (int i = 0; i < found.Count; i++) array.SetValue(found[i], i);
 			return (Object[])array;

@@ -82,6 +82,8 @@ namespace UnityEngine
 		/// <summary>What the host registered under the path; a GameObject nobody registered is a blank placeholder.</summary>
 		public static Object Load(string path) => EngineHost.Load(path, typeof(Object));
 		public static Object Load(string path, Type type) => EngineHost.Load(path, type);
+		/// <summary>The scene's objects of the type, active or not; registered prefabs are left out.</summary>
+		public static Object[] FindObjectsOfTypeAll(Type type) => Object.FindObjectsOfType(type, true);
 	}
 
 	/// <summary>Each key keeps its type: GetInt of a float key reads 0, as in Unity.</summary>
