@@ -54,7 +54,7 @@ public partial class UICenterOnChild : MonoBehaviour
 		{
 			panel = t.GetComponent<UIPanel>();
 		}
-		Vector3 centre = panel.transform.position + new Vector3(panel.clipOffset.x, panel.clipOffset.y, 0);
+		Vector3 centre = panel.transform.TransformPoint(panel.clipOffset.x, panel.clipOffset.y, 0);
 		float nearest = float.MaxValue;
 		foreach (Transform item in transform)
 		{

@@ -40,7 +40,4 @@ public class UITweener : MonoBehaviour
 	}
 }
 
-public class TweenScale : UITweener
-{
-	public Vector3 from = Vector3.one, to = Vector3.one;
-}
+public class TweenScale : UITweener { }

@@ -24,13 +24,14 @@ public class LevelTests : GameTest
 	[Fact]
 	public void CarPickColoursTheButtonsAndSpawnsThePickedCar()
 	{
-		CarPrefab("PlayerCar1");
+		EngineHost.Prefab("PlayerCar1", c => MakeCar(c).GetComponent<RCC_CarControllerV3>().canControl = false);
 		PlayerPrefs.SetInt("car1buyed", 1);
 		PlayerPrefs.SetInt("car3buyed", 1);
 		startGaragePress[] buttons = null;
 		LevelScene("level1", () =>
 		{
 			gm.car3 = false;
+			gm.canStartNow = false;
 			buttons = CarButtons<startGaragePress>(3);
 		});
 		EngineHost.Frame();
@@ -48,10 +49,15 @@ public class LevelTests : GameTest
 		var car = Spawned("PlayerCar1");
 		Assert.Equal("Player", car.tag);
 		Assert.Equal(new Vector3(0, 0, -5), car.transform.position);
-		Assert.True(car.GetComponent<RCC_CarControllerV3>().canControl);
+		Assert.False(car.GetComponent<RCC_CarControllerV3>().canControl);
 		Assert.Null(GameObject.Find("TempCamera"));
 		Assert.Null(GameObject.Find("SpawnPoint"));
 		Assert.Null(GameObject.Find("UIRootGarage"));
+
+		LevelScene("level1", () => buttons = CarButtons<startGaragePress>(1));
+		EngineHost.Frame();
+		Tap(buttons[0].gameObject);
+		Assert.True(Spawned("PlayerCar1").GetComponent<RCC_CarControllerV3>().canControl);
 
 		LevelScene("level1", () => CarButtons<startGaragePress>(1));
 		Input.KeyDown(KeyCode.Escape);

@@ -154,17 +154,20 @@ public class RaceTests : GameTest
 		Assert.True(Spawned("PlayerCar1").GetComponent<RCC_CarControllerV3>().canControl);
 	}
 
+	/// <summary>Both cars drive in at 10 m/s, the first 5 m ahead; after a second both have crossed the line.</summary>
 	void Finish(string scene, bool drag, bool playerFirst)
 	{
 		RaceScene(scene, () =>
 		{
 			race.drag = drag;
 			Trigger(Obj("finish", null, null, new Vector3(0, 0, 50)), new Vector3(20, 4, 1)).gameObject.AddComponent<FinishTyaga>();
-			Car("PlayerCar1(Clone)", "Player", new Vector3(0, 0, playerFirst ? 49 : 40));
-			Car("PlayerCar2(Clone)", "Opponent1", new Vector3(5, 0, playerFirst ? 40 : 49));
+			Car("PlayerCar1(Clone)", "Player", new Vector3(0, 0, playerFirst ? 45 : 40)).GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 10);
+			Car("PlayerCar2(Clone)", "Opponent1", new Vector3(5, 0, playerFirst ? 40 : 45)).GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 10);
 		});
-		EngineHost.Frame();
+		EngineHost.Advance(1f);
 	}
+
+	static string EndScreen() => Assert.Single(System.Array.FindAll(Object.FindObjectsOfType<GameObject>(), g => g.name.StartsWith("UIRootEndLevel"))).name;
 
 	[Fact]
 	public void TheFirstArrivalDecidesTugOfWarAndDrag()
@@ -176,7 +179,7 @@ public class RaceTests : GameTest
 		EngineHost.Advance(1.6f);
 		Assert.All(cars, c => Assert.Equal(1f, c.brakeInput));
 		Assert.All(cars, c => Assert.False(c.canControl));
-		Assert.NotNull(Spawned("UIRootEndLevelRaceLOOSE"));
+		Assert.Equal("UIRootEndLevelRaceLOOSE(Clone)", EndScreen());
 		Assert.Equal(0, PlayerPrefs.GetInt("OpeneDlevel6"));
 		Assert.Equal(1, UM_AdManager.InterstitialShows);
 		EngineHost.Advance(2.5f);
@@ -184,20 +187,20 @@ public class RaceTests : GameTest
 
 		Finish("level99", true, true);
 		EngineHost.Advance(1.6f);
-		Assert.NotNull(Spawned("UIRootEndLevelRaceFinal"));
+		Assert.Equal("UIRootEndLevelRaceFinal(Clone)", EndScreen());
 		Assert.Equal(1, PlayerPrefs.GetInt("OpeneDlevel100"));
 
 		Finish("level5", false, false);
 		EngineHost.Advance(1.6f);
-		Assert.NotNull(Spawned("UIRootEndLevelRace"));
+		Assert.Equal("UIRootEndLevelRace(Clone)", EndScreen());
 		Assert.Equal(1, PlayerPrefs.GetInt("OpeneDlevel6"));
 
 		Finish("tagofwar", true, false);
 		EngineHost.Advance(1.6f);
-		Assert.NotNull(Spawned("UIRootEndLevelRaceLOOSEDRAG"));
+		Assert.Equal("UIRootEndLevelRaceLOOSEDRAG(Clone)", EndScreen());
 		Finish("tagofwar", true, true);
 		EngineHost.Advance(1.6f);
-		Assert.NotNull(Spawned("UIRootEndLevelRaceDRAG"));
+		Assert.Equal("UIRootEndLevelRaceDRAG(Clone)", EndScreen());
 	}
 
 	[Fact]

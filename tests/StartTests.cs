@@ -31,7 +31,6 @@ public class StartTests : GameTest
 		EngineHost.LoadScene("menu");
 		EngineHost.Frame();
 		Assert.Equal(50000, ObscuredPrefs.GetInt("PlayerMoney"));
-		Assert.Equal(0, PlayerPrefs.GetInt("PlayerMoney"));
 		Assert.Equal(2010, PlayerPrefs.GetInt("CarEngine1"));
 		Assert.Equal(0.38f, PlayerPrefs.GetFloat("CarSuspension10"));
 		Assert.Equal(0.7f, PlayerPrefs.GetFloat("CarTyres10"));

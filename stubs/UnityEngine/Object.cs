@@ -153,7 +153,6 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
 
 		public Transform parent { get => parentTransform; set => SetParent(value); }
 		public void SetParent(Transform newParent, bool worldPositionStays = true)
@@ -182,6 +181,7 @@ namespace UnityEngine
 			get => parentTransform == null ? localRotation : parentTransform.rotation * localRotation;
 			set => localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
 		}
+		public Vector3 TransformPoint(float x, float y, float z) => position + rotation * new Vector3(x, y, z);
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 up => rotation * Vector3.up;

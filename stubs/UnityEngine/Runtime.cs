@@ -63,8 +63,8 @@ namespace UnityEngine
 		public static void Quit() { EngineHost.QuitRequested = true; EngineHost.Broadcast("OnApplicationQuit"); }
 	}
 
-	/// <summary>Progress rises with time up to 0.9; the scene then replaces the old one at the end of that frame. Loads
-	/// asked for while one is under way wait behind it.</summary>
+	/// <summary>Progress rises with time up to 0.9; the scene then replaces the old one at the end of that frame. A load
+	/// asked for while one is under way is not kept: it stays at progress 0 and never finishes.</summary>
 	public class AsyncOperation
 	{
 		internal EngineHost.SceneRef scene;
