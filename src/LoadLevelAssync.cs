@@ -13,14 +13,14 @@ public class LoadLevelAssync : MonoBehaviour
 	public GameObject panelShop;
 
 	/// <summary>
-	/// Only the two back buttons listen for Escape. GetKey is true on every frame the key is held,
-	/// so OnPress runs once per frame until release.
+	/// Only the two back buttons listen for Escape. GetKeyDown is true only on the frame the key goes
+	/// down, so holding it presses once.
 	/// </summary>
 	private void Update()
 	{
 		if(this.name.Equals("ButtonBack") ||  this.name.Equals("ButtonBackShop"))
 		{
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 		OnPress(true);
 		}

@@ -35,10 +35,10 @@ public class LoadLevelAssyncLoose : MonoBehaviour
 	}
 	private void Update()
 	{
-		// Only "ButtonBack" reacts to Escape here. It fires on every frame the key is held.
+		// Only "ButtonBack" reacts to Escape here, once each time the key goes down.
 		if(this.name.Equals("ButtonBack"))
 		{
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 		OnPress(true);
 		}

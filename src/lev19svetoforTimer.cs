@@ -31,9 +31,8 @@ public class lev19svetoforTimer : MonoBehaviour {
 
 		seconds = GM.seconds;
 
-		// The custom format puts a colon before the last two digits, so 125 shows as "01:25" and
-		// 90 as "00:90".
-		timer.text = seconds.ToString("00:00");
+		// Minutes and seconds, so 90 shows as "01:30".
+		timer.text = string.Format("{0:00}:{1:00}", seconds / 60, seconds % 60);
 
 		i = Random.Range(1f,2f);
 		i2 = Random.Range(1f,2f);
@@ -76,7 +75,7 @@ public class lev19svetoforTimer : MonoBehaviour {
         
 		}
 		
-		timer.text = seconds.ToString("00:00");
+		timer.text = string.Format("{0:00}:{1:00}", seconds / 60, seconds % 60);
 	}
 	
 	IEnumerator S()

@@ -22,8 +22,6 @@ public class tRIGGERtOmENU : MonoBehaviour
             // Disabling the collider makes the finish fire only once.
             transform.GetComponent<Collider>().enabled = false;
             StartCoroutine(CEN(1f));
-
-            Application.LoadLevelAsync("menu");
         }
 
 
@@ -106,6 +104,9 @@ public class tRIGGERtOmENU : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
 
         Destroy(tempCar);
+
+        // The menu loads once the finish is over, as the load ends this scene and the sequence.
+        Application.LoadLevelAsync("menu");
      
     }
 

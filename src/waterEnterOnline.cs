@@ -13,13 +13,12 @@ public class waterEnterOnline : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other) {
 		cam = GameObject.FindGameObjectWithTag("PlayerCamera");
-		// There is no tag check here, so any collider entering sets this off.
+		// Any online car sets this off; anything without a car controller and PhotonView is ignored.
 		tempCar = other.transform.root.gameObject;
+		if (!tempCar.GetComponent<RCC_CarControllerV3>() || !tempCar.GetComponent<PhotonView>()) return;
 
 		if (PlayerPrefs.GetInt("VIBRO") == 1) { Handheld.Vibrate(); }
 
-		// The trigger turns itself off so it fires only once.
-		transform.GetComponent<Collider>().enabled = false;
 		cam.GetComponent<RCC_Camera>().cameraMode = RCC_Camera.CameraMode.TPShigher;
 		if (brizgi) 
 			Instantiate(brizgi, new Vector3(other.transform.position.x, transform.position.y + 0.3f, other.transform.position.z), Quaternion.identity);
@@ -32,6 +31,8 @@ public class waterEnterOnline : MonoBehaviour {
 		// The root must carry a PhotonView. Only the owning client disconnects and reloads; for
 		// other cars only the ad is shown.
 		if(other.transform.root.GetComponent<PhotonView>().isMine) {
+			// The trigger turns itself off for this client's car, so it fires only once; other cars leave it on.
+			transform.GetComponent<Collider>().enabled = false;
 			// Disconnect is called only while connected.
 			if (PhotonNetwork.connectionState == ConnectionState.Connected)PhotonNetwork.Disconnect ();
 			if (PlayerPrefs.GetInt("ShowAd") == 0 && PlayerPrefs.GetInt("ShowAdpressed") == 0)

@@ -73,7 +73,7 @@ public class LevelTests : GameTest
 		lev19svetoforTimer lights = null;
 		LevelScene("level1", () =>
 		{
-			gm.seconds = 12;
+			gm.seconds = 70;
 			Car("PlayerCar1(Clone)", "Player").GetComponent<RCC_CarControllerV3>().canControl = false;
 			lights = Obj("lights").AddComponent<lev19svetoforTimer>();
 			lights.gameObject.AddComponent<AudioSource>();
@@ -86,7 +86,7 @@ public class LevelTests : GameTest
 		var car = Object.FindObjectOfType<RCC_CarControllerV3>();
 		EngineHost.Frame();
 		Assert.Equal(0f, light.fillAmount);
-		Assert.Equal("00:12", label.text);
+		Assert.Equal("01:10", label.text);
 		EngineHost.Advance(1.5f);
 		Assert.Equal(0.3f, light.fillAmount);
 		Assert.True(lights.GetComponent<AudioSource>().isPlaying);
@@ -101,13 +101,15 @@ public class LevelTests : GameTest
 		Assert.Equal(0.8f, lights.GetComponent<AudioSource>().pitch);
 
 		EngineHost.Advance(1f);
+		Assert.Equal("01:09", label.text);
+		Assert.True(light.enabled);
+		EngineHost.Advance(58.1f);
 		Assert.Equal("00:11", label.text);
 		Assert.Equal(Color.white, label.color);
+		Assert.False(light.enabled);
 		EngineHost.Advance(1f);
 		Assert.Equal(Color.yellow, label.color);
-		EngineHost.Advance(1.1f);
-		Assert.False(light.enabled);
-		EngineHost.Advance(5f);
+		EngineHost.Advance(6.1f);
 		Assert.Equal("00:04", label.text);
 		Assert.Equal(Color.red, label.color);
 		Assert.True(GameObject.Find("FinishCollider").GetComponent<FinishEnter>().canFin);
@@ -318,6 +320,7 @@ public class LevelTests : GameTest
 			var t = Trigger(Obj("toMenu", null, null, new Vector3(20, 0, 0)), new Vector3(1, 4, 8)).gameObject;
 			t.AddComponent<AudioSource>();
 			t.AddComponent<tRIGGERtOmENU>();
+			Obj("dashboard").AddComponent<RCC_NGUIDashboardDisplay>();
 		});
 		var car = Car("PlayerCar1(Clone)", "Player");
 		EngineHost.Frame();
@@ -332,6 +335,11 @@ public class LevelTests : GameTest
 		Assert.False(car.GetComponent<RCC_CarControllerV3>().canControl);
 		Assert.NotNull(Spawned("UIRootEndLevel"));
 		EngineHost.Advance(1f);
+		Assert.Equal("level1", Application.loadedLevelName);
+		Assert.Null(GameObject.Find("dashboard"));
+		EngineHost.Advance(1.5f);
+		Assert.False(car);
+		EngineHost.Advance(2f);
 		Assert.Equal("menu", Application.loadedLevelName);
 	}
 }

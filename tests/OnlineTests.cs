@@ -192,6 +192,9 @@ public class OnlineTests : GameTest
 			var water = Trigger(Obj("water", null, null, new Vector3(0, -1, 50)), new Vector3(20, 1, 20)).gameObject;
 			water.AddComponent<waterEnterOnline>();
 		});
+		Obj("crate", null, null, new Vector3(0, -1, 50)).AddComponent<BoxCollider>();
+		EngineHost.Frame();
+		Assert.Equal(0, UM_AdManager.InterstitialShows);
 		var remote = PhotonServer.RemoteJoins();
 		var theirs = PhotonServer.SpawnRemote("PlayerCar2online", new Vector3(0, -1, 50), Quaternion.identity, remote);
 		EngineHost.Frame();
@@ -199,7 +202,6 @@ public class OnlineTests : GameTest
 		Assert.False(theirs.GetComponent<RCC_CarControllerV3>().canControl);
 		Assert.Equal(ConnectionState.Connected, PhotonNetwork.connectionState);
 
-		GameObject.Find("water").GetComponent<Collider>().enabled = true;
 		var old = online;
 		PhotonNetwork.Instantiate("PlayerCar1online", new Vector3(0, -1, 50), Quaternion.identity, 0);
 		EngineHost.Frame();
