@@ -35,7 +35,7 @@ public partial class UICenterOnChild : MonoBehaviour
 		}
 		if (carNumber == 0)
 		{
-			MonoBehaviour.print("error");
+			print("error");
 			return;
 		}
 
@@ -70,15 +70,15 @@ public partial class UICenterOnChild : MonoBehaviour
 			// reputation notice shows only when money suffices.
 			if (ObscuredPrefs.GetInt("PlayerMoney") - costs[stage] > -1 && ObscuredPrefs.GetInt("PlayerRP") - rpCosts[stage] > -1)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load("UIRootSUREupgrade"));
+				Object.Instantiate(Resources.Load("UIRootSUREupgrade"));
 			}
 			else if (ObscuredPrefs.GetInt("PlayerMoney") - costs[stage] < 0)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load("UIRootNOMONEY"));
+				Object.Instantiate(Resources.Load("UIRootNOMONEY"));
 			}
 			else if (ObscuredPrefs.GetInt("PlayerRP") - rpCosts[stage] < 0)
 			{
-				UnityEngine.Object.Instantiate(Resources.Load("UIRootNORP"));
+				Object.Instantiate(Resources.Load("UIRootNORP"));
 			}
 			return;
 		}
