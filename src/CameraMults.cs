@@ -50,7 +50,7 @@ public class CameraMults : MonoBehaviour {
         {
             float progress = timer / duration;
 
-            a = (float)Mathf.Lerp(a, -2f, progress);
+            a = Mathf.Lerp(a, -2f, progress);
             yield return null;
         }
     }
@@ -61,7 +61,7 @@ public class CameraMults : MonoBehaviour {
         {
             float progress = timer / duration;
 
-            a = (float)Mathf.Lerp(a, 2f, progress);
+            a = Mathf.Lerp(a, 2f, progress);
             yield return null;
         }
     }
@@ -72,7 +72,7 @@ public class CameraMults : MonoBehaviour {
         {
             float progress = timer / duration;
 
-            a = (float)Mathf.Lerp(a, 0f, progress);
+            a = Mathf.Lerp(a, 0f, progress);
             yield return null;
         }
     }

@@ -18,9 +18,6 @@ public class CountDown : MonoBehaviour {
             int minutes = Mathf.FloorToInt(myTimer / 60F);
             int seconds = Mathf.FloorToInt(myTimer - minutes * 60);
 
-            // This just makes it formatted to look like regular time xx:xx
-            string niceTime = string.Format("{0:0}:{1:00}", minutes, seconds);
-
             myLabel.text = "" + seconds;
 
             if (myTimer < 0)

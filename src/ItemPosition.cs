@@ -19,10 +19,8 @@ public class ItemPosition : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		Vector3 pos = _transform.position;
-
 		// The child is visible only while world x is within [-0.5, 0.5], so an x of 0.6 hides it.
-		if(pos.x > 0.5f || _transform.position.x < -0.5f)
+		if(_transform.position.x > 0.5f || _transform.position.x < -0.5f)
 			childItem.SetActive(false);
 		else
 			childItem.SetActive(true);

@@ -16,12 +16,12 @@ public class RandomDirtOnStartCustom : MonoBehaviour
 
         // w1 and steklo are shared assets, not instances, so these changes reach every renderer
         // that uses them.
-        if ((bool)w1)
+        if (w1)
         {
             w1.SetFloat("_lerp01", dirtRange);
         }
 
-        if ((bool)steklo)
+        if (steklo)
         {
             steklo.color = new Color(0, 0, 0, 0.7f);
         }

@@ -288,8 +288,7 @@ public class startGaragePressRace : MonoBehaviour
 
                     // The prefab must sit in a Resources folder as "PlayerCar" plus the button
                     // name, e.g. "PlayerCar7".
-                    GameObject temCar = (GameObject)Resources.Load("PlayerCar" + name) as GameObject;
-                    GM.playerCar = temCar;
+                    GM.playerCar = Resources.Load("PlayerCar" + name) as GameObject;
                     GM.SpawnRacers();
                     Destroy(transform.parent.parent.parent.gameObject);
                 }
@@ -301,15 +300,11 @@ public class startGaragePressRace : MonoBehaviour
 
                    
 
-                    GameObject temCar = (GameObject)Resources.Load("PlayerCar" + name) as GameObject;
-
-                    GM.playerCar = temCar;
-
-                    GameObject temCar1 = (GameObject)Resources.Load("PlayerCar" + name) as GameObject;
+                    GM.playerCar = Resources.Load("PlayerCar" + name) as GameObject;
 
                     // The opponent drives the same car as the player; opponentCars needs at least
                     // one slot.
-                    GM.opponentCars[0]= temCar1;
+                    GM.opponentCars[0]= Resources.Load("PlayerCar" + name) as GameObject;
 
 
                     GM.SpawnRacers();
@@ -323,15 +318,11 @@ public class startGaragePressRace : MonoBehaviour
 
 
 
-                    GameObject temCar = (GameObject)Resources.Load("PlayerCar" + name) as GameObject;
-
-                    GM.playerCar = temCar;
+                    GM.playerCar = Resources.Load("PlayerCar" + name) as GameObject;
 
                     // The int Range excludes its upper bound, so the opponent is one of PlayerCar6
                     // to PlayerCar10.
-                    GameObject temCar1 = (GameObject)Resources.Load("PlayerCar" + Random.Range(6,11)) as GameObject;
-
-                    GM.opponentCars[0] = temCar1;
+                    GM.opponentCars[0] = Resources.Load("PlayerCar" + Random.Range(6,11)) as GameObject;
 
 
                     GM.SpawnRacers();
@@ -344,13 +335,9 @@ public class startGaragePressRace : MonoBehaviour
 
                     Destroy(GameObject.FindWithTag("TempCamera"));
 
-                    GameObject temCar = (GameObject)Resources.Load("PlayerCar" + name) as GameObject;
+                    GM.playerCar = Resources.Load("PlayerCar" + name) as GameObject;
 
-                    GM.playerCar = temCar;
-
-                    GameObject temCar1 = (GameObject)Resources.Load("PlayerCar" + name) as GameObject;
-
-                    GM.opponentCars[0] = temCar1;
+                    GM.opponentCars[0] = Resources.Load("PlayerCar" + name) as GameObject;
                     // The second opponent is the next lower car, e.g. "5" gives PlayerCar4. Car
                     // "1" has none below, so -1 turns it into PlayerCar2.
                     int temp=1;
@@ -362,11 +349,8 @@ public class startGaragePressRace : MonoBehaviour
                     }
 
                     // int.Parse cannot fail here, because canPress is only true for names "1" to
-                    // "10".
-                    GameObject temCar2 = (GameObject)Resources.Load("PlayerCar" + (int.Parse(name)-temp)) as GameObject;
-
-                        // opponentCars needs at least two slots in this mode.
-                        GM.opponentCars[1] = temCar2;
+                    // "10". opponentCars needs at least two slots in this mode.
+                        GM.opponentCars[1] = Resources.Load("PlayerCar" + (int.Parse(name)-temp)) as GameObject;
 
                     GM.SpawnRacers();
                     // The panel is destroyed only after SpawnRacers, so this button's name is
