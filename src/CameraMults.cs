@@ -6,21 +6,21 @@ public class CameraMults : MonoBehaviour {
 
     public Transform target;
 
-    private float pos;
-    private float a;
+    private float startX;
+    private float offset;
     float duration = 1.5f;
     // Use this for initialization
     void Start () {
-        // The starting x is stored so that a acts as a sideways offset from it. Update rewrites x
+        // The starting x is stored so that offset moves the camera sideways from it. Update rewrites x
         // every frame, so any other change to x is overwritten.
-        pos = transform.position.x;
+        startX = transform.position.x;
     }
 	
 	// Update is called once per frame
 	void Update () {
         // LookAt keeps the target framed while the camera slides.
         transform.LookAt(target);
-        transform.position = new Vector3(pos+a,transform.position.y,transform.position.z);
+        transform.position = new Vector3(startX+offset,transform.position.y,transform.position.z);
     }
 
     public void ToNN()
@@ -39,9 +39,9 @@ public class CameraMults : MonoBehaviour {
     }
 
     /// <summary>
-    /// After 0.1 s, each frame lerps a from its current value toward -2 with rising progress. For
-    /// example, progress 0.5 moves a halfway. The loop ends just before progress reaches 1.
-    /// Starting another move before this one ends leaves both writing a.
+    /// After 0.1 s, each frame lerps offset from its current value toward -2 with rising progress. For
+    /// example, progress 0.5 moves offset halfway. The loop ends just before progress reaches 1.
+    /// Starting another move before this one ends leaves both writing offset.
     /// </summary>
     IEnumerator toL()
     {
@@ -50,7 +50,7 @@ public class CameraMults : MonoBehaviour {
         {
             float progress = timer / duration;
 
-            a = Mathf.Lerp(a, -2f, progress);
+            offset = Mathf.Lerp(offset, -2f, progress);
             yield return null;
         }
     }
@@ -61,7 +61,7 @@ public class CameraMults : MonoBehaviour {
         {
             float progress = timer / duration;
 
-            a = Mathf.Lerp(a, 2f, progress);
+            offset = Mathf.Lerp(offset, 2f, progress);
             yield return null;
         }
     }
@@ -72,7 +72,7 @@ public class CameraMults : MonoBehaviour {
         {
             float progress = timer / duration;
 
-            a = Mathf.Lerp(a, 0f, progress);
+            offset = Mathf.Lerp(offset, 0f, progress);
             yield return null;
         }
     }

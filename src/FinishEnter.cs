@@ -151,9 +151,9 @@ public class FinishEnter : MonoBehaviour
 	/// </summary>
 	public void Hack(){ //если нажали на чекпоинт последний и запустили выравнивание
 		cam = GameObject.FindGameObjectWithTag("PlayerCamera");
-		RCC_CarControllerV3[] hin =  FindObjectsOfType(typeof(RCC_CarControllerV3)) as RCC_CarControllerV3[];
-		foreach(RCC_CarControllerV3 res in hin){
-			tempCar = res.gameObject;
+		RCC_CarControllerV3[] cars =  FindObjectsOfType(typeof(RCC_CarControllerV3)) as RCC_CarControllerV3[];
+		foreach(RCC_CarControllerV3 car in cars){
+			tempCar = car.gameObject;
 		}
 		StartCoroutine(CEN(1f));
 	}
@@ -167,11 +167,11 @@ public class FinishEnter : MonoBehaviour
     {
         SetLevC();
 
-        lev19svetoforTimer[] hinges = FindObjectsOfType(typeof(lev19svetoforTimer)) as lev19svetoforTimer[];
-        foreach(lev19svetoforTimer res in hinges){
+        lev19svetoforTimer[] timers = FindObjectsOfType(typeof(lev19svetoforTimer)) as lev19svetoforTimer[];
+        foreach(lev19svetoforTimer timer in timers){
             // CancelInvoke stops every pending Invoke on those timers, so none of them can fire
             // after the finish.
-            res.CancelInvoke();
+            timer.CancelInvoke();
         }
         cam.GetComponent<RCC_Camera>().cameraMode = RCC_Camera.CameraMode.TPShigher;
         // The camera is detached from the car before Destroy(tempCar) at the end, so it is not
@@ -209,11 +209,11 @@ public class FinishEnter : MonoBehaviour
         Instantiate(Resources.Load("UIRootEndLevel"));
         yield return new WaitForSeconds(1f);
 
-        RCC_NGUIDashboardDisplay[] hin =  FindObjectsOfType(typeof(RCC_NGUIDashboardDisplay)) as RCC_NGUIDashboardDisplay[];
+        RCC_NGUIDashboardDisplay[] dashboards =  FindObjectsOfType(typeof(RCC_NGUIDashboardDisplay)) as RCC_NGUIDashboardDisplay[];
 
-        foreach(RCC_NGUIDashboardDisplay res in hin){
+        foreach(RCC_NGUIDashboardDisplay dashboard in dashboards){
             // Destroys the whole object holding each dashboard display, not only the component.
-            Destroy(res.gameObject); //убирает спидометр
+            Destroy(dashboard.gameObject); //убирает спидометр
         }
         yield return new WaitForSeconds(1.5f);
         Destroy(tempCar);

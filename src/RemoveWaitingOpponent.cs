@@ -10,10 +10,10 @@ public class RemoveWaitingOpponent : MonoBehaviour {
         {
             GameObject.FindGameObjectWithTag("FinishLine").GetComponent<FinishDragOnline>().Started = true;
         }
-        GameObject[] ff = GameObject.FindGameObjectsWithTag("waitingOpponent");
-        for (var i = 0; i < ff.Length; i++)
+        GameObject[] waiting = GameObject.FindGameObjectsWithTag("waitingOpponent");
+        for (var i = 0; i < waiting.Length; i++)
         {
-            Destroy(ff[i]);
+            Destroy(waiting[i]);
         }
     }
 }

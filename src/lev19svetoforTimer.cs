@@ -10,8 +10,8 @@ public class lev19svetoforTimer : MonoBehaviour {
 	public UILabel timer;
 	public int seconds;
 	
-	float i;
-	float i2;
+	float firstDelay;
+	float secondDelay;
 
 
 
@@ -34,8 +34,8 @@ public class lev19svetoforTimer : MonoBehaviour {
 		// Minutes and seconds, so 90 shows as "01:30".
 		timer.text = string.Format("{0:00}:{1:00}", seconds / 60, seconds % 60);
 
-		i = Random.Range(1f,2f);
-		i2 = Random.Range(1f,2f);
+		firstDelay = Random.Range(1f,2f);
+		secondDelay = Random.Range(1f,2f);
 		StartCoroutine("S");
 	}
 
@@ -84,11 +84,11 @@ public class lev19svetoforTimer : MonoBehaviour {
 		GetComponent<AudioSource>().Play();
 		svetofor.GetComponent<UISprite>().fillAmount = 0.3f;
 		
-		yield return new WaitForSeconds(i);
+		yield return new WaitForSeconds(firstDelay);
 		GetComponent<AudioSource>().Play();
 		
 		svetofor.GetComponent<UISprite>().fillAmount = 0.67f;
-		yield return new WaitForSeconds(i2);
+		yield return new WaitForSeconds(secondDelay);
 		GetComponent<AudioSource>().pitch = 0.8f;
 		GetComponent<AudioSource>().volume = 1f;
 		GetComponent<AudioSource>().Play();

@@ -10,8 +10,8 @@ public class lev19svetoforTimerOnline : MonoBehaviour {
 	public UILabel timer;
 	public int seconds;
 	
-	float i;
-	float i2;
+	float firstDelay;
+	float secondDelay;
 
 
 
@@ -30,8 +30,8 @@ public class lev19svetoforTimerOnline : MonoBehaviour {
 
 		// The delays are drawn on each client separately, so the two players' lights can turn
 		// green at different moments.
-		i = Random.Range(1f,2f);
-		i2 = Random.Range(1f,2f);
+		firstDelay = Random.Range(1f,2f);
+		secondDelay = Random.Range(1f,2f);
 		StartCoroutine("S");
 	}
 
@@ -44,11 +44,11 @@ public class lev19svetoforTimerOnline : MonoBehaviour {
 		GetComponent<AudioSource>().Play();
 		svetofor.GetComponent<UISprite>().fillAmount = 0.3f;
 		
-		yield return new WaitForSeconds(i);
+		yield return new WaitForSeconds(firstDelay);
 		GetComponent<AudioSource>().Play();
 		
 		svetofor.GetComponent<UISprite>().fillAmount = 0.67f;
-		yield return new WaitForSeconds(i2);
+		yield return new WaitForSeconds(secondDelay);
 		GetComponent<AudioSource>().pitch = 0.8f;
 		GetComponent<AudioSource>().volume = 1f;
 		GetComponent<AudioSource>().Play();

@@ -37,11 +37,11 @@ public class tRIGGERtOmENU : MonoBehaviour
     {
 
         // Cancels pending Invoke calls on every lev19svetoforTimer so none fire during the finish.
-        lev19svetoforTimer[] hinges = FindObjectsOfType(typeof(lev19svetoforTimer)) as lev19svetoforTimer[];
+        lev19svetoforTimer[] timers = FindObjectsOfType(typeof(lev19svetoforTimer)) as lev19svetoforTimer[];
 
-        foreach (lev19svetoforTimer hinge in hinges)
+        foreach (lev19svetoforTimer timer in timers)
         {
-           hinge.CancelInvoke();
+           timer.CancelInvoke();
         }
 
         cam.GetComponent<RCC_Camera>().cameraMode = RCC_Camera.CameraMode.TPShigher;
@@ -94,11 +94,11 @@ public class tRIGGERtOmENU : MonoBehaviour
 
 
         // Dashboards are removed once the end-level UI is up.
-        RCC_NGUIDashboardDisplay[] hin = FindObjectsOfType(typeof(RCC_NGUIDashboardDisplay)) as RCC_NGUIDashboardDisplay[];
+        RCC_NGUIDashboardDisplay[] dashboards = FindObjectsOfType(typeof(RCC_NGUIDashboardDisplay)) as RCC_NGUIDashboardDisplay[];
 
-        foreach (RCC_NGUIDashboardDisplay hinge in hin)
+        foreach (RCC_NGUIDashboardDisplay dashboard in dashboards)
         {
-            Destroy(hinge.gameObject);
+            Destroy(dashboard.gameObject);
         }
 
         yield return new WaitForSeconds(1.5f);

@@ -11,8 +11,8 @@ namespace EVP
 	/// </summary>
 	public class lev19svetofor : MonoBehaviour {
 		public GameObject svetofor;
-		float i;
-		float i2;
+		float firstDelay;
+		float secondDelay;
 		// Use this for initialization
 		void Awake ()
 		{
@@ -23,8 +23,8 @@ namespace EVP
 		void Start ()
 		{
 			// The float overload includes both ends, so each delay is between 1 s and 2 s.
-			i = Random.Range(1f,2f);
-			i2 = Random.Range(1f,2f);
+			firstDelay = Random.Range(1f,2f);
+			secondDelay = Random.Range(1f,2f);
 			StartCoroutine("S");
 		}
 		
@@ -34,11 +34,11 @@ namespace EVP
 			GetComponent<AudioSource>().Play();
 			svetofor.GetComponent<UISprite>().fillAmount = 0.3f;
 			
-			yield return new WaitForSeconds(i);
+			yield return new WaitForSeconds(firstDelay);
 			GetComponent<AudioSource>().Play();
 			
 			svetofor.GetComponent<UISprite>().fillAmount = 0.67f;
-			yield return new WaitForSeconds(i2);
+			yield return new WaitForSeconds(secondDelay);
 			// The lower pitch makes the final beep sound different from the two before it.
 			GetComponent<AudioSource>().pitch = 0.8f;
 			GetComponent<AudioSource>().volume = 1f;
