@@ -1,10 +1,6 @@
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
-/// <summary>
-/// The class name differs from the file name, so it has to be attached to objects by the class name
-/// menuMamag.
-/// </summary>
 public class menuMamag : MonoBehaviour
 {
 	void Awake()
